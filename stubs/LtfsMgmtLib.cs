@@ -1,6 +1,5 @@
 // Stand-in for LtfsMgmtLib, the management library of the LtfsMgr service, which is not here:
 // only the members that LtfsApi10 uses.
-using System;
 using System.Diagnostics;
 using Microsoft.Win32;
 
